@@ -105,8 +105,8 @@ public class AnimationManager : MonoBehaviour
         {
             PlayTutorialPart(action, tutorial);
         }
-        //hvis tutorial 1 ikke er enabled
-        else if (tut1enabled == false && tutorial >= tut1EndState + 1)
+        //hvis tutorial 1 ikke er enabled og tutorial 2 er enabled
+        else if (tut1enabled == false && tut2enabled == true && tutorial >= tut1EndState + 1)
         {
             PlayTutorialPart(action, tutorial);
         }

@@ -160,7 +160,13 @@ public class AudioManager : MonoBehaviour
 
     public void SetObjectVolume(string name, float volume)
     {
-        AudioSource temp = GetComponent<AudioSource>();
-        
+        Sound s = Array.Find(sounds, sound => sound.name == name);
+        if (s == null)
+        {
+            Debug.Log("Sound: " + name + " not found!");
+            return;
+        }
+
+        s.source.volume = volume;
     }
 }
