@@ -178,7 +178,7 @@ namespace UnityEngine
         static readonly System.Random source = new System.Random();
 
         // The upper bound is excluded, as with the engine's integer Range.
-        public static int Range(int min, int max) => min < max ? source.Next(min, max) : min;
+        public static int Range(int min, int max) => source.Next(min, max);
     }
 
     public enum KeyCode { B, E, Q, W }
