@@ -51,7 +51,7 @@ namespace UnityEngine
             Input.keysDown = new KeyCode[0];
         }
 
-        /// <summary>Empties the scene, as loading another scene does, with its coroutines.</summary>
+        /// <summary>Empties the scene with its coroutines, as a fresh start does: DontDestroyOnLoad keeps nothing.</summary>
         public static void LoadEmptyScene()
         {
             objects.ToList().ForEach(Object.Destroy);
