@@ -11,6 +11,8 @@ public class AdManager: MonoBehaviour
     public ArrayTest arrayTest;
     [Header("Banner Ad ID")]
     [SerializeField] string AdID;
+    // The banner of the last load, destroyed when the scene loads again and a new one is made.
+    static BannerView bannerView;
 
     void Start()
     {
@@ -25,7 +27,8 @@ public class AdManager: MonoBehaviour
     {
         AdRequest adRequest = new AdRequest.Builder().Build();
         // Smart banner sized to the screen width, anchored at the top.
-        BannerView bannerView = new BannerView(AdID, AdSize.SmartBanner, AdPosition.Top);
+        bannerView?.Destroy();
+        bannerView = new BannerView(AdID, AdSize.SmartBanner, AdPosition.Top);
         bannerView.LoadAd(adRequest);
     }
     

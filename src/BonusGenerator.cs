@@ -40,7 +40,7 @@ public class BonusGenerator : MonoBehaviour
 
     private bool RandomSpawnChance()
     {
-        int randonChance = Random.Range(0, 1);
+        int randonChance = Random.Range(0, 2);
         if (randonChance == 0)
             return true;
 

@@ -9,6 +9,7 @@ public class CoroutineCubeMovement : MonoBehaviour {
 	{
 		if (Input.GetKeyDown(KeyCode.B))
 		{
+			StopAllCoroutines();
 			StartCoroutine(CubeMovement());
 		}
 	}

@@ -11,7 +11,7 @@ public class ParticleTestScriptDemo : MonoBehaviour
         orb.SetActive(false);
     }
 
-    void FixedUpdate()
+    void Update()
     {
         if (Input.GetKeyDown(KeyCode.Q))
         {

@@ -271,6 +271,9 @@ public class GameTests
         game.Run(1f);
         Pass();
         Assert.Equal(3, BonusGenerator.numberOfLoops);
+        // A qualifying loop spawns a pickup one time in two, so the check is repeated until one spawns.
+        for (int check = 0; check < 64 && !bonus.splineFollower.autoFollow; check++)
+            bonus.CheckProgressionLoop();
         Assert.True(bonus.splineFollower.autoFollow);
         Assert.True(bonus.bgOrb.activeSelf ^ bonus.bgSlowdown.activeSelf);
 
@@ -319,10 +322,14 @@ public class GameTests
     {
         game.Run(0f);
         Assert.False(game.orbDemo.orb.activeSelf);
-        game.Run(0f, KeyCode.Q);
-        Assert.True(game.orbDemo.orb.activeSelf);
-        game.Run(0f, KeyCode.W);
-        Assert.False(game.orbDemo.orb.activeSelf);
+        // Six frames at 60 a second hold five fixed steps, so at least one press falls on a frame with none.
+        for (int press = 0; press < 3; press++)
+        {
+            game.Run(0f, KeyCode.Q);
+            Assert.True(game.orbDemo.orb.activeSelf);
+            game.Run(0f, KeyCode.W);
+            Assert.False(game.orbDemo.orb.activeSelf);
+        }
     }
 
     [Fact]

@@ -1,5 +1,5 @@
 // Plain stand-in for the banner ad service, with no network: a loaded banner is logged and kept in
-// BannerView.Shown.
+// BannerView.Shown until it is destroyed.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -37,5 +37,7 @@ namespace GoogleMobileAds.Api
             Shown.Add(this);
             Debug.Log("Banner " + adUnitId + " shown at the " + position);
         }
+
+        public void Destroy() => Shown.Remove(this);
     }
 }

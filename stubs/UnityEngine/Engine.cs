@@ -14,6 +14,9 @@ namespace UnityEngine
         internal static readonly List<GameObject> objects = new List<GameObject>();
         static readonly List<Routine> routines = new List<Routine>();
         static int frameCount;
+        // FixedUpdate runs on the engine's default fixed step, 50 times a game second, so a frame may have none.
+        const float FixedStep = 0.02f;
+        static float fixedTime;
 
         class Routine
         {
@@ -25,7 +28,8 @@ namespace UnityEngine
 
         /// <summary>
         /// Runs one frame: wakes each new behaviour of an active object (Awake, then Start), calls
-        /// FixedUpdate and Update, then moves the coroutines on. The keys are those pressed this frame.
+        /// FixedUpdate for each fixed step that falls in the frame, then Update, then moves the
+        /// coroutines on. The keys are those pressed this frame.
         /// </summary>
         public static void RunFrame(float deltaTime, params KeyCode[] keys)
         {
@@ -36,11 +40,9 @@ namespace UnityEngine
             List<MonoBehaviour> woken = Behaviours().Where(b => !b.awoken).ToList();
             woken.ForEach(b => { b.awoken = true; Call(b, "Awake"); });
             woken.ForEach(b => Call(b, "Start"));
-            foreach (MonoBehaviour b in Behaviours())
-            {
-                Call(b, "FixedUpdate");
-                Call(b, "Update");
-            }
+            for (; fixedTime + FixedStep <= Time.time; fixedTime += FixedStep)
+                Behaviours().ForEach(b => Call(b, "FixedUpdate"));
+            Behaviours().ForEach(b => Call(b, "Update"));
             foreach (Routine r in routines.ToList())
             {
                 if (r.owner.destroyed || !r.owner.gameObject.activeSelf)
