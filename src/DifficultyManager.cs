@@ -13,5 +13,5 @@ public static class DifficultyManager {
 	public static int increaseDifficulty = 5;
 	public static float additionValue = 1f;
 	public static float speedOfTransition = 1f;
-	public static float coroutineCoutndown = 4f;
+	public static float coroutineCountdown = 4f;
 }

@@ -44,7 +44,7 @@ public class ObjectMovementSpeed : MonoBehaviour
         // to.
         bonusLvlSpeed = valueStart;
         valueEnd = valueStart;
-        coroutineCountdown = DifficultyManager.coroutineCoutndown;
+        coroutineCountdown = DifficultyManager.coroutineCountdown;
     }
 
     private void Update()
@@ -158,6 +158,6 @@ public class ObjectMovementSpeed : MonoBehaviour
         }
         CoroutineActive = false;
         // Restored so the next transition runs for the full duration.
-        coroutineCountdown = DifficultyManager.coroutineCoutndown;
+        coroutineCountdown = DifficultyManager.coroutineCountdown;
     }
 }

@@ -23,7 +23,7 @@ public class SplineTextureMove : MonoBehaviour
         textureRenderer = GetComponent<MeshRenderer>();
         bonusLvlSpeed = valueStart;
         valueEnd = valueStart;
-        coroutineCountdown = DifficultyManager.coroutineCoutndown;
+        coroutineCountdown = DifficultyManager.coroutineCountdown;
     }
 
     private void Update()
@@ -79,6 +79,6 @@ public class SplineTextureMove : MonoBehaviour
             valueStart = Mathf.Lerp(valueStart, valueEnd, (Time.deltaTime * DifficultyManager.speedOfTransition));
             yield return null;
         }
-        coroutineCountdown = DifficultyManager.coroutineCoutndown;
+        coroutineCountdown = DifficultyManager.coroutineCountdown;
     }
 }
