@@ -40,8 +40,8 @@ public class BonusGenerator : MonoBehaviour
 
     private bool RandomSpawnChance()
     {
-        int randonChance = Random.Range(0, 2);
-        if (randonChance == 0)
+        int randomChance = Random.Range(0, 2);
+        if (randomChance == 0)
             return true;
 
         return false;
