@@ -189,8 +189,7 @@ public class AnimationManager : MonoBehaviour
     {
         // The list needs an entry for every index passed in, so at least five entries for end
         // state 4.
-        GameObject tempObj = tutorials[tutorial];
-        tempObj.SetActive(state);
+        tutorials[tutorial].SetActive(state);
     }
 
     private void PlayAnimation(int tutorialAnimation)
