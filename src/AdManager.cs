@@ -26,8 +26,8 @@ public class AdManager: MonoBehaviour
     void showBannerAd()
     {
         AdRequest adRequest = new AdRequest.Builder().Build();
-        // Smart banner sized to the screen width, anchored at the top.
         bannerView?.Destroy();
+        // Smart banner sized to the screen width, anchored at the top.
         bannerView = new BannerView(AdID, AdSize.SmartBanner, AdPosition.Top);
         bannerView.LoadAd(adRequest);
     }
